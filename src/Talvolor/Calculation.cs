@@ -58,7 +58,7 @@ namespace Talvolor
 			{
 				if(j < trueElementsCount)
 				{
-					if(RandomBoolean() || array.Length - i <= trueElementsCount)
+					if(RandomBoolean() || array.Length - i <= trueElementsCount - j)
 					{
 						array[i] = true;
 						j ++;

@@ -55,7 +55,7 @@ namespace Talvolor
 					break;
 				case Positioning.RightUp:
 					m = CreateProceduralMesh(
-						new Vector3[] { Vector3.right + nrm , Vector3.up, Vector3.right, Vector3.zero},
+						new Vector3[] { Vector3.right + nrm , nrm, Vector3.right, Vector3.zero},
 						new Vector2[] { Vector2.one, Vector2.up, Vector2.right, Vector2.zero}
 						);
 					break;
