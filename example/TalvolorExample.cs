@@ -53,7 +53,7 @@ public static class TalvolorExample {
 		host.StartCoroutine(Procedural.MoveToPoint(quad.transform, new Vector3(1f, 0f, 0f), Space.World, 0.4f));
 		host.StartCoroutine(Procedural.MoveToPoint(host.transform, new Vector3(0f, 2f, 0f), 0.3f, Space.Self));
 		Application.LoadLevel(1);
-		host.StartCoroutine(Level.OnLoadLevelComplete(delegate() { Console.WriteLine("level loaded"); }));
+		host.StartCoroutine(Level.OnLoadLevelComplete(delegate() { Console.WriteLine("OnLoadLevelComplete: called back, the load has ended"); }));
 		for (int frame = 1; frame <= 4; frame++) {
 			Engine.Frame();
 			Console.WriteLine("frame " + frame + ": quad " + quad.transform.position + " host " + host.transform.position);
