@@ -66,9 +66,10 @@ public static class Program {
 			return true;
 		}
 		GameObject other = (part.Length == 3) ? GameObject.Find(part[2]) : null;
-		if (other == null || other.GetComponent<Collider2D>() == null) return false;
+		Collider2D collider = (other != null) ? other.GetComponent<Collider2D>() : null;
+		if (collider == null) return false;
 		if (part[0] == "enter" || part[0] == "exit") {
-			target.SendMessage(messages[part[0]], other.GetComponent<Collider2D>());
+			target.SendMessage(messages[part[0]], collider);
 		} else {
 			target.SendMessage(messages[part[0]], new Collision2D(other));
 		}

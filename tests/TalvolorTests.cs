@@ -85,9 +85,9 @@ public class TalvolorTests {
 		bool rotated;
 		int xOffset, yOffset, xAdvance;
 		Generic.GlyphPartDecode(line, out glyph, out rect, out rotated, out xOffset, out yOffset, out xAdvance);
-		Assert.Equal(new object[] { "g", new Rect(1f, 2f, 5f, 9f), false, -1, -2, 6 }, new object[] { glyph, rect, rotated, xOffset, yOffset, xAdvance });
-		Assert.Equal(new object[] { "g", new Rect(1f, 2f, 5f, 9f), false, -1, -2, 6 },
-			new object[] { Generic.GetId(line), Generic.GetRect(line), Generic.GetRotated(line), Generic.GetXOffset(line), Generic.GetYOffset(line), Generic.GetXAdvance(line) });
+		object[] encoded = new object[] { "g", new Rect(1f, 2f, 5f, 9f), false, -1, -2, 6 };
+		Assert.Equal(encoded, new object[] { glyph, rect, rotated, xOffset, yOffset, xAdvance });
+		Assert.Equal(encoded, new object[] { Generic.GetId(line), Generic.GetRect(line), Generic.GetRotated(line), Generic.GetXOffset(line), Generic.GetYOffset(line), Generic.GetXAdvance(line) });
 	}
 
 	[Fact]
