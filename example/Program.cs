@@ -130,6 +130,7 @@ public static class Program {
 		DialogSystem dialog = Make("Dialog", "Untagged", 0f, 5f).AddComponent<DialogSystem>();
 		dialog.sentences = new string[] { "Hi.", "Go!" };
 		dialog.style = new GUIStyle();
+		dialog.typingArea = new Rect(200f, 100f, 150f, 150f);
 	}
 
 	private static void BuildPlayer(string name, ParallelMover.ActivePlayer id, float y) {

@@ -85,7 +85,7 @@ public class DialogSystem : MonoBehaviour
 
 	void OnGUI()
 	{
-		GUI.Box(new Rect(200,100,150,150), autoText, style);
+		GUI.Box(typingArea, autoText, style);
 	}
 
 }
